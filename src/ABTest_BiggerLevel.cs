@@ -109,7 +109,7 @@ public class ABTest_BiggerLevel : MonoBehaviour {
 
     private void GetTestValue(string jsonTxt)
     {
-        Dictionary<string, object> jsondict = MiniJSON2.Json.Deserialize(jsonTxt) as Dictionary<string, object>;
+        Dictionary<string, object> jsondict = MiniJSON.Json.Deserialize(jsonTxt) as Dictionary<string, object>;
         foreach (var kvp in jsondict)
         {
             switch (kvp.Key.ToUpper())

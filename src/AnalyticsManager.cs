@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine;
 using UnityEngine.Analytics;
@@ -52,17 +53,32 @@ public class AnalyticsManager : MonoBehaviour
 
     public void SendOffDeathVideos()
     {
-
+        Analytics.CustomEvent("DeathVideos", new Dictionary<string, object>
+        {
+            { "DeathVideosWatchedTotal", m_DeathVideosWatchedTotal },
+            { "DeathVideosWatchedSession", m_DeathVideosWatchedSession },
+            { "NumberOfDeathWatches", m_NumberOfDeathWatches },
+            { "NumberOfDeaths", m_NumberOfDeaths }
+        });
     }
 
     public void SendOffAmmoVideos()
     {
-
+        Analytics.CustomEvent("AmmoVideos", new Dictionary<string, object>
+        {
+            { "AmmoVideosWatchedTotal", m_AmmoVideosWatchedTotal },
+            { "AmmoVideosWatchedSession", m_AmmoVideosWatchedSession },
+            { "NumberOfAmmoWatches", m_NumberOfAmmoWatches }
+        });
     }
 
     public void SendOffPowerUpVideos()
     {
-
+        Analytics.CustomEvent("PowerUpVideos", new Dictionary<string, object>
+        {
+            { "PowerUpVideosWatchedTotal", m_PowerUpVideosWatchedTotal },
+            { "PowerUpVideosWatchedSession", m_PowerUpVideosWatchedSession }
+        });
     }
 
     public void IncrementDeathWatches()

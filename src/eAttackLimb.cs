@@ -1,0 +1,5 @@
+public enum eAttackLimb
+{
+    Hand,
+    Foot
+}
