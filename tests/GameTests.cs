@@ -26,6 +26,12 @@ public class GameTests
             EnterState[kickStateHash] = previous => calls.Add("enter kick");
             UpdateState[kickStateHash] = deltaTime => calls.Add("update kick");
         }
+
+        protected override void FixedUpdate()
+        {
+            base.FixedUpdate();
+            UpdateOreintation();
+        }
     }
 
     static string Capture(Action action)
@@ -142,7 +148,7 @@ public class GameTests
     }
 
     [Fact]
-    public void CharacterControllerCallsStateHandlersAndEasesMotionTowardItsTarget()
+    public void CharacterControllerCallsStateHandlersAndTurnsAndEasesMotionTowardItsTarget()
     {
         GameObject body = new GameObject("Fighter");
         Fighter fighter = body.AddComponent<Fighter>();
@@ -155,11 +161,14 @@ public class GameTests
         Assert.Equal(new[] { "enter punch", "leave punch", "enter kick", "update kick" }, fighter.calls);
         Assert.Equal(0, animator.GetFloat("MotionType"));
 
-        fighter.Target = new GameObject("Enemy");
+        GameObject enemy = new GameObject("Enemy");
+        enemy.transform.position = new Vector3(10, 0, 0);
+        fighter.Target = enemy;
         Engine.Step(0.5f);
         float halfway = animator.GetFloat("MotionType");
         Engine.Step(0.5f);
         Assert.InRange(halfway, 0.5f, animator.GetFloat("MotionType") - 0.1f);
+        Assert.InRange(body.transform.forward.x, 0.99f, 1.01f);
     }
 
     [Fact]
