@@ -36,7 +36,7 @@ public class AgentSpawner : MonoBehaviour
                 if (tr)
                 {
                     Quaternion rot = Quaternion.AngleAxis(Random.Range(0.0f, 360.0f), Vector3.up);
-                    GameObject agent = Instantiate(agentPrefab, tr.position, rot) as GameObject;
+                    GameObject agent = Instantiate(agentPrefab, tr.position, rot);
                     agent.transform.parent = this.transform;
                     Destroy(agent, destroyDelay);
                     timeAtLastSpawn = Time.time;
