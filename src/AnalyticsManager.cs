@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine;
 using UnityEngine.Analytics;
 
 public class AnalyticsManager : MonoBehaviour

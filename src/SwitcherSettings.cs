@@ -20,7 +20,7 @@ public class SwitcherSettings : ScriptableObject {
         get
         {
             if (instance == null)
-                instance = instance = AdNetworkSettingsHelper.GetResourceInstance<SwitcherSettings>(
+                instance = AdNetworkSettingsHelper.GetResourceInstance<SwitcherSettings>(
                     "_FPSProject/Scripts/AmazonSwitch",
                     "Resources",
                     "SwitcherSettings",
