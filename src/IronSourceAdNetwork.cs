@@ -43,8 +43,8 @@ public static class IronSourceAdNetwork
 
     #region Callback Functions
 
-    private static bool rewardedVideoAvaliable;
-    private static bool interstitialVideoAvaliable;
+    private static bool rewardedVideoAvailable;
+    private static bool interstitialVideoAvailable;
     
    
     static void InterstitialAdLoadFailedEvent(IronSourceError error)
@@ -67,12 +67,12 @@ public static class IronSourceAdNetwork
 
     static void InterstitialAdClosedEvent()
     {
-        interstitialVideoAvaliable = false;
+        interstitialVideoAvailable = false;
     }
    
     static void InterstitialAdReadyEvent()
     {
-        interstitialVideoAvaliable = true;
+        interstitialVideoAvailable = true;
     }
    
     static void InterstitialAdOpenedEvent()
@@ -85,12 +85,12 @@ public static class IronSourceAdNetwork
    
     static void RewardedVideoAdClosedEvent()
     {
-        rewardedVideoAvaliable = false;
+        rewardedVideoAvailable = false;
     }
    
     static void RewardedVideoAvailabilityChangedEvent(bool available)
     {   
-        rewardedVideoAvaliable = available;
+        rewardedVideoAvailable = available;
     }
    
     static void RewardedVideoAdStartedEvent()
@@ -122,7 +122,7 @@ public static class IronSourceAdNetwork
     }
 
     public static bool PlayNormalAd() {
-        if (interstitialVideoAvaliable || IronSource.Agent.isInterstitialReady())
+        if (interstitialVideoAvailable || IronSource.Agent.isInterstitialReady())
         {
             IronSource.Agent.showInterstitial();
             IronSource.Agent.loadInterstitial();
@@ -137,7 +137,7 @@ public static class IronSourceAdNetwork
 
     public static bool PlayIncentivizedAd()
     {
-        if (rewardedVideoAvaliable || IronSource.Agent.isRewardedVideoAvailable())
+        if (rewardedVideoAvailable || IronSource.Agent.isRewardedVideoAvailable())
         {
             IronSource.Agent.showRewardedVideo();
             return true;
