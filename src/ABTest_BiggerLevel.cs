@@ -72,8 +72,7 @@ public class ABTest_BiggerLevel : MonoBehaviour {
         {
 
             Engagement engagement = new Engagement("logoScreenShowed");
-            engagement.AddParam
-            ("decision_logoScreenNumber", 2);
+            engagement.AddParam("decision_logoScreenNumber", 2);
 
             DDNA.Instance.RequestEngagement(engagement, response =>
             {
