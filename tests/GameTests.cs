@@ -177,5 +177,8 @@ public class GameTests
         Assert.Same(IronSourceSettings.Instance, IronSourceSettings.Instance);
         IronSourceSettings.Instance.SetUserID();
         Assert.Equal(SystemInfo.deviceUniqueIdentifier, IronSourceSettings.Instance.UserID);
+        Assert.Same(SwitcherSettings.Instance, SwitcherSettings.Instance);
+        Assert.Equal("Battle Zenvovo Studio", StudioSettings.Instance.Name);
+        Assert.Equal("contact@zenvovo.example", StudioSettings.Instance.ContactEmail);
     }
 }
